@@ -85,13 +85,11 @@ public class GroundManager : MonoBehaviour
             }
             else
             {
-                // The easy and medium branches pick an index from groundPrefabsEasy or
-                // groundPrefabsMedium but instantiate from groundPrefabs, so that index has to be
-                // valid in groundPrefabs as well.
+                // The easy and medium branches pick from groundPrefabsEasy and groundPrefabsMedium.
                 if (level <= 4)
                 {
                     if (prefabsIndex == -1)
-                        go = Instantiate(groundPrefabs[RandomGroundIndexEasyLevel()]);
+                        go = Instantiate(groundPrefabsEasy[RandomGroundIndexEasyLevel()]);
                     else
                     {
                         go = Instantiate(groundPrefabs[prefabsIndex]);
@@ -110,7 +108,7 @@ public class GroundManager : MonoBehaviour
                 if (level >= 5 && level <= 9)
                 {
                     if (prefabsIndex == -1)
-                        go = Instantiate(groundPrefabs[RandomGroundIndexMediumLevel()]);
+                        go = Instantiate(groundPrefabsMedium[RandomGroundIndexMediumLevel()]);
                     else
                     {
                         go = Instantiate(groundPrefabs[prefabsIndex]);

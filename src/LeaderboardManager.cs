@@ -67,7 +67,7 @@
 			NameUser.text = PlayerPrefs.GetString("USERNAME"); 
             listUserCount = userCount;
             userCount = userData.Length;
-            while (listUser.Remove(null)) { }
+            listUser.RemoveAll(list_item => list_item == null);
 
             if(refreshList){
 				loadingImage.transform.GetChild(0).Rotate(Vector3.back * Mathf.Abs(3));

@@ -43,9 +43,8 @@ public class ListNotifiationsHorizontal : MonoBehaviour
     // Update is called once per frame
     void Update()
     {
-        // Removes destroyed notifications, which Unity reports as null, one at a time until none
-        // are left.
-        while (listNotif.Remove(null)) { }
+        // Removes destroyed notifications, which Unity reports as null.
+        listNotif.RemoveAll(list_item => list_item == null);
         // Once the list is empty, the next notification starts back at the top position.
         if (listNotif.Count == 0)
         {

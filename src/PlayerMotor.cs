@@ -276,10 +276,10 @@ public class PlayerMotor : MonoBehaviour {
         }
 
         //Remove the Enemy from the list
-        while (listWingslNotif.Remove(null)) { }
-        while (listShieldlNotif.Remove(null)) {}
-        while (listBootlNotif.Remove(null)) {}
-        while (listCloudlNotif.Remove(null)) {}
+        listWingslNotif.RemoveAll(list_item => list_item == null);
+        listShieldlNotif.RemoveAll(list_item => list_item == null);
+        listBootlNotif.RemoveAll(list_item => list_item == null);
+        listCloudlNotif.RemoveAll(list_item => list_item == null);
 
         // z speed is set every frame before speedUp, so speedUp can overwrite it with the level's
         // base speed.

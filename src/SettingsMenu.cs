@@ -1,0 +1,11 @@
+using UnityEngine;
+
+public class SettingsMenu : MonoBehaviour
+{
+    public GameObject storePage;
+
+    public void storePageShow()
+    {
+        storePage.SetActive(true);
+    }
+}
