@@ -1,0 +1,92 @@
+using System;
+using System.IO;
+using System.Linq;
+using System.Net;
+using System.Net.Sockets;
+using TMPro;
+using UnityEngine;
+using Xunit;
+
+[assembly: CollectionBehavior(DisableTestParallelization = true)]
+
+/// <summary>Drives the scenes the host builds, as a player does: clicks, keys, typed text and frames.</summary>
+static class Play
+{
+    public static StringWriter Console = new StringWriter();
+
+    /// <summary>A fresh engine, cleared prefs, the prefs given, then the scene loaded.</summary>
+    public static void Start(string scene, string domain = "http://127.0.0.1:1", params (string key, object value)[] prefs)
+    {
+        Engine.Reset();
+        UnityEngine.Random.InitState(7);
+        Console = new StringWriter();
+        Engine.output = Console;
+        Scenes.domain = domain;
+        Scenes.Register();
+        foreach (var (key, value) in prefs)
+        {
+            if (value is int i) PlayerPrefs.SetInt(key, i);
+            else PlayerPrefs.SetString(key, (string)value);
+        }
+        UnityEngine.SceneManagement.SceneManager.LoadScene(scene);
+        Frames(1);
+    }
+
+    public static void Frames(int n, Action eachFrame = null)
+    {
+        for (int i = 0; i < n; i++)
+        {
+            eachFrame?.Invoke();
+            Engine.Frame();
+        }
+    }
+
+    /// <summary>Runs frames until the condition holds; fails after max frames.</summary>
+    public static void Until(Func<bool> done, int max, Action eachFrame = null)
+    {
+        for (int i = 0; i < max && !done(); i++) Frames(1, eachFrame);
+        Assert.True(done(), "not reached after " + max + " frames");
+    }
+
+    public static void Do(string command) => Host.Execute(command);
+
+    public static GameObject Find(string name) => GameObject.Find(name);
+
+    public static string Text(string name) => Find(name).GetComponent<TMP_Text>().text;
+
+    public static T Get<T>(string name) => Find(name).GetComponent<T>();
+
+    public static PlayerMotor Player => Get<PlayerMotor>("Player");
+
+    public static GameManager Manager => Get<GameManager>("GameManager");
+
+    public static int Count(string tag) => Engine.ActiveObjects.Count(o => o.tag == tag);
+
+    /// <summary>Jumps over spikes and swords ahead, and double jumps onto giants' heads, as a careful player would.</summary>
+    public static void Dodge()
+    {
+        var player = Find("Player");
+        if (player == null) return;
+        var motor = player.GetComponent<PlayerMotor>();
+        float z = player.transform.position.z;
+        bool Ahead(GameObject o, float from, float to) => o.transform.position.z - z > from && o.transform.position.z - z < to;
+        var objects = Engine.ActiveObjects;
+        bool grounded = motor.controller.isGrounded;
+        if (grounded && objects.Any(o => o.tag == "TRAP_CRYSTAL" && Ahead(o, 1.5f, 3.5f))) Engine.PressKey(KeyCode.W);
+        var giant = objects.FirstOrDefault(o => o.GetComponent<EnemyGiant>() != null && Ahead(o, 0f, 10f));
+        if (giant == null) return;
+        if (grounded && Ahead(giant, 7f, 10f)) Engine.PressKey(KeyCode.W);
+        else if (motor.currentJump == 1 && motor.moveVector.y < 0 && Ahead(giant, 0f, 8f)) Engine.PressKey(KeyCode.W);
+    }
+
+    public static int FreePort()
+    {
+        var l = new TcpListener(IPAddress.Loopback, 0);
+        l.Start();
+        int port = ((IPEndPoint)l.LocalEndpoint).Port;
+        l.Stop();
+        return port;
+    }
+
+    public static void NoExceptions() => Assert.Empty(Engine.exceptions);
+}
