@@ -248,7 +248,7 @@ public static class Scenes
             var pickup = Add<ItemThunder>(item);
             pickup.thunderEffect = thunderEffect;
             pickup.thunderEffect2 = thunderEffect2;
-            pickup.fillPower = 0.34f;
+            pickup.fillPower = 0.5f;
         }
         return Prefab(name, from: tile);
     }

@@ -63,7 +63,9 @@ static class Play
     public static int Count(string tag) => Engine.ActiveObjects.Count(o => o.tag == tag);
 
     /// <summary>Jumps over spikes and swords ahead, and double jumps onto giants' heads, as a careful player would.</summary>
-    public static void Dodge()
+    public static void Dodge() => Dodge(true);
+
+    public static void Dodge(bool giants)
     {
         var player = Find("Player");
         if (player == null) return;
@@ -73,10 +75,12 @@ static class Play
         var objects = Engine.ActiveObjects;
         bool grounded = motor.controller.isGrounded;
         if (grounded && objects.Any(o => o.tag == "TRAP_CRYSTAL" && Ahead(o, 1.5f, 3.5f))) Engine.PressKey(KeyCode.W);
+        else if (!grounded && motor.moveVector.y < 0 && motor.currentJump < 2 && player.transform.position.y < 2.5f
+            && objects.Any(o => o.tag == "TRAP_CRYSTAL" && Ahead(o, -0.5f, 4f))) Engine.PressKey(KeyCode.W);
         var giant = objects.FirstOrDefault(o => o.GetComponent<EnemyGiant>() != null && Ahead(o, 0f, 10f));
-        if (giant == null) return;
+        if (giant == null || !giants) return;
         if (grounded && Ahead(giant, 7f, 10f)) Engine.PressKey(KeyCode.W);
-        else if (motor.currentJump == 1 && motor.moveVector.y < 0 && Ahead(giant, 0f, 8f)) Engine.PressKey(KeyCode.W);
+        else if (!grounded && motor.currentJump < 2 && motor.moveVector.y < 0 && Ahead(giant, 0f, 8f)) Engine.PressKey(KeyCode.W);
     }
 
     public static int FreePort()
