@@ -79,6 +79,10 @@ public class JobTests
             Assert.True(second.GetChild(4).GetChild(1).gameObject.activeSelf);
             Play.Do("click LeaderboardCloseButton");
             Assert.Null(Play.Find("LeaderboardPanel"));
+            Play.Frames(300);
+            Play.Do("click LeaderboardButton");
+            Play.Frames(301);
+            Assert.Equal(2, rows.childCount);
             Play.NoExceptions();
         }
         finally { server.Stop(); }
@@ -244,6 +248,10 @@ public class JobTests
         int coins = Play.Manager.countCoin;
         Play.Until(() => Engine.ActiveObjects.Any(o => o.name == "BubbleText" && o.GetComponent<TMPro.TMP_Text>().text == "+2"), 600, Play.Dodge);
         Assert.True(Play.Manager.countCoin >= coins + 2);
+        Play.Until(() => !Engine.ActiveObjects.Any(o => o.name.StartsWith("GiantNotif")), 900, Play.Dodge);
+        Play.Frames(1);
+        var list = Play.Get<ListNotifiationsHorizontal>("NotifEnemies");
+        Assert.Equal((0, 0f), (list.listCount, list.newPos));
 
         Play.Start("GamePlay", prefs: ("FIRST_LEVEL", 5));
         var player = Play.Find("Player").transform;
@@ -272,11 +280,13 @@ public class JobTests
     [Fact]
     public void EndOfTheGame()
     {
-        Play.Start("GameMenu", prefs: new (string, object)[] { ("PlayTutorial", 2), ("LAST_LEVEL", 31) });
-        Play.Do("click PlayButton");
+        Play.Start("GameMenu", prefs: new (string, object)[] { ("PlayTutorial", 2), ("LAST_LEVEL", 30) });
+        Play.Do("click Level30Button");
         Play.Until(() => Engine.loadedSceneName == "GamePlay", 100);
-        Assert.Equal(31, Play.Manager.dificultLevel);
-        Play.Until(() => Play.Player.endGamePlayer, 1200);
+        Assert.Equal(30, Play.Manager.dificultLevel);
+        Play.Until(() => Play.Manager.dificultLevel == 31, 1200, Play.Dodge);
+        Assert.Contains(Engine.ActiveObjects, o => o.name == "GroundLast(Clone)");
+        Play.Until(() => Play.Player.endGamePlayer, 1200, Play.Dodge);
         Assert.Equal(0.2f, Time.timeScale);
         Play.Until(() => Play.Find("EndPanel") != null, 1200);
         Assert.Equal(1f, Time.timeScale);

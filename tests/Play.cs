@@ -16,9 +16,12 @@ static class Play
 
     /// <summary>A fresh engine, cleared prefs, the prefs given, then the scene loaded.</summary>
     public static void Start(string scene, string domain = "http://127.0.0.1:1", params (string key, object value)[] prefs)
+        => Start(7, scene, domain, prefs);
+
+    public static void Start(int seed, string scene, string domain = "http://127.0.0.1:1", params (string key, object value)[] prefs)
     {
         Engine.Reset();
-        UnityEngine.Random.InitState(7);
+        UnityEngine.Random.InitState(seed);
         Console = new StringWriter();
         Engine.output = Console;
         Scenes.domain = domain;
@@ -68,8 +71,8 @@ static class Play
     public static void Dodge(bool giants)
     {
         var player = Find("Player");
-        if (player == null) return;
-        var motor = player.GetComponent<PlayerMotor>();
+        var motor = player?.GetComponent<PlayerMotor>();
+        if (motor == null || motor.controller == null) return;
         float z = player.transform.position.z;
         bool Ahead(GameObject o, float from, float to) => o.transform.position.z - z > from && o.transform.position.z - z < to;
         var objects = Engine.ActiveObjects;
