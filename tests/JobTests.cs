@@ -245,8 +245,9 @@ public class JobTests
         Play.Until(() => Play.Find("GiantNotif0") != null, 600, Play.Dodge);
         Play.Frames(1);
         Assert.Matches(@"^\d+\.\dm$", Play.Text("NotifText"));
-        int coins = Play.Manager.countCoin;
-        Play.Until(() => Engine.ActiveObjects.Any(o => o.name == "BubbleText" && o.GetComponent<TMPro.TMP_Text>().text == "+2"), 600, Play.Dodge);
+        int coins = 0;
+        Play.Until(() => Engine.ActiveObjects.Any(o => o.name == "BubbleText" && o.GetComponent<TMPro.TMP_Text>().text == "+2"), 600,
+            () => { coins = Play.Manager.countCoin; Play.Dodge(); });
         Assert.True(Play.Manager.countCoin >= coins + 2);
         Play.Until(() => !Engine.ActiveObjects.Any(o => o.name.StartsWith("GiantNotif")), 900, Play.Dodge);
         Play.Frames(1);
