@@ -22,10 +22,7 @@ public class JobTests
     [Fact]
     public void CreateAccount()
     {
-        int port = Play.FreePort();
-        var server = LeaderboardServer.Start(port);
-        string domain = "http://127.0.0.1:" + port;
-        try
+        Play.WithServer(domain =>
         {
             Play.Start("GameMenu", domain);
             Play.Frames(2);
@@ -49,17 +46,13 @@ public class JobTests
             Play.Frames(2);
             Assert.Equal("name has taken!", Play.Text("NotifRed"));
             Assert.NotNull(Play.Find("CreateUserPanel"));
-        }
-        finally { server.Stop(); }
+        });
     }
 
     [Fact]
     public void Leaderboard()
     {
-        int port = Play.FreePort();
-        var server = LeaderboardServer.Start(port);
-        string domain = "http://127.0.0.1:" + port;
-        try
+        Play.WithServer(domain =>
         {
             Post(domain, "ares", 40);
             Post(domain, "hermes", 300);
@@ -84,8 +77,7 @@ public class JobTests
             Play.Frames(301);
             Assert.Equal(2, rows.childCount);
             Play.NoExceptions();
-        }
-        finally { server.Stop(); }
+        });
     }
 
     [Fact]

@@ -86,13 +86,16 @@ static class Play
         else if (!grounded && motor.currentJump < 2 && motor.moveVector.y < 0 && Ahead(giant, 0f, 8f)) Engine.PressKey(KeyCode.W);
     }
 
-    public static int FreePort()
+    /// <summary>Runs with the leaderboard server stand-in on a free port of 127.0.0.1; run gets its address.</summary>
+    public static void WithServer(Action<string> run)
     {
         var l = new TcpListener(IPAddress.Loopback, 0);
         l.Start();
         int port = ((IPEndPoint)l.LocalEndpoint).Port;
         l.Stop();
-        return port;
+        var server = LeaderboardServer.Start(port);
+        try { run("http://127.0.0.1:" + port); }
+        finally { server.Stop(); }
     }
 
     public static void NoExceptions() => Assert.Empty(Engine.exceptions);

@@ -9,18 +9,15 @@ public class RuleTests
     [Fact]
     public void AccountNameLimitsAndOffline()
     {
-        int port = Play.FreePort();
-        var server = LeaderboardServer.Start(port);
-        try
+        Play.WithServer(domain =>
         {
-            Play.Start("GameMenu", "http://127.0.0.1:" + port);
+            Play.Start("GameMenu", domain);
             Play.Frames(2);
             Play.Do("type UsernameInput abcdefghijklm");
             Play.Do("click CreateButton");
             Play.Frames(2);
             Assert.Equal("abcdefghijklm", PlayerPrefs.GetString("USERNAME"));
-        }
-        finally { server.Stop(); }
+        });
 
         Play.Start("GameMenu");
         Play.Frames(2);
