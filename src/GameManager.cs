@@ -3,7 +3,7 @@ using TMPro;
 
 /// <summary>
 /// Keeps the run's level, coins and panels. The level starts at FIRST_LEVEL and rises by one for
-/// every levelDistance units the player runs, up to maxLevel.
+/// every 100 units the player runs, up to 31; the level-up panel shows for 2 seconds.
 /// </summary>
 public class GameManager : MonoBehaviour
 {
@@ -16,9 +16,6 @@ public class GameManager : MonoBehaviour
     public TextMeshProUGUI levelUpText;
     public GameObject gameOverPanel;
     public GameObject endPanel;
-    public float levelDistance = 100f;
-    public int maxLevel = 31;
-    public float levelUpDuration = 2f;
 
     PlayerMotor _player;
     int firstLevel;
@@ -54,12 +51,12 @@ public class GameManager : MonoBehaviour
             return;
         }
 
-        int level = Mathf.Min(maxLevel, firstLevel + (int)(distanceRun() / levelDistance));
+        int level = Mathf.Min(31, firstLevel + distanceRun() / 100);
         if (level > dificultLevel)
         {
             dificultLevel = level;
             levelUpPanel = true;
-            levelUpTimer = levelUpDuration;
+            levelUpTimer = 2f;
             levelUpText.text = "LEVEL " + dificultLevel;
             levelUpPanelUI.SetActive(true);
         }
