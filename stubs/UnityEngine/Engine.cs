@@ -74,9 +74,7 @@ namespace UnityEngine
         {
             if (index < 0 || index >= scenes.Count) throw new ArgumentException("Scene " + index + " is not in the build");
             if (inFrame) { pendingScene = index; return; }
-            foreach (var o in objects.ToList()) DestroyNow(o);
-            objects.Clear(); behaviours.Clear(); colliders.Clear();
-            coroutines.Clear(); destroys.Clear(); loads.Clear(); Physics.contacts.Clear();
+            ClearScene();
             loadedScene = index;
             building = true;
             try { scenes[index].build(); }
@@ -87,13 +85,18 @@ namespace UnityEngine
         /// <summary>Clears the scene, the saved prefs and the clock, for a fresh run.</summary>
         public static void Reset()
         {
-            foreach (var o in objects.ToList()) DestroyNow(o);
-            objects.Clear(); behaviours.Clear(); colliders.Clear();
-            coroutines.Clear(); destroys.Clear(); loads.Clear(); Physics.contacts.Clear();
+            ClearScene();
             keys.Clear(); nextKeys.Clear(); guiLabels.Clear(); exceptions.Clear();
             PlayerPrefs.DeleteAll();
             Time.timeScale = 1f; Time.time = 0f;
             frameCount = 0; loadedScene = -1; pendingScene = -1;
+        }
+
+        static void ClearScene()
+        {
+            foreach (var o in objects.ToList()) DestroyNow(o);
+            objects.Clear(); behaviours.Clear(); colliders.Clear();
+            coroutines.Clear(); destroys.Clear(); loads.Clear(); Physics.contacts.Clear();
         }
 
         public static void PressKey(KeyCode key) => nextKeys.Add(key);
@@ -136,12 +139,15 @@ namespace UnityEngine
             if (pendingScene >= 0) { int s = pendingScene; pendingScene = -1; LoadScene(s); }
         }
 
-        static List<MonoBehaviour> Live() => behaviours.Where(b => !b.destroyed && b.enabled && b.gameObject.activeInHierarchy).ToList();
+        static bool IsLive(MonoBehaviour b) => !b.destroyed && b.enabled && b.gameObject.activeInHierarchy;
 
+        static List<MonoBehaviour> Live() => behaviours.Where(IsLive).ToList();
+
+        // A behaviour that an earlier one destroys, disables or deactivates in this pass is skipped.
         static void Each(string method)
         {
             foreach (var b in Live())
-                if (b.started && !b.destroyed && b.enabled && b.gameObject.activeInHierarchy) Call(b, method);
+                if (b.started && IsLive(b)) Call(b, method);
         }
 
         /// <summary>Runs a callback as the engine does: an exception is logged and the frame goes on.</summary>
