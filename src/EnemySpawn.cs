@@ -57,6 +57,7 @@ public class EnemySpawn : MonoBehaviour
     public float spawnTimerCloud;
     public int countCloud;
     float newposCloudZ;
+    float spawnTimeCloud = 7f;
     
     //bird
     public GameObject birdToSpawn;
@@ -138,6 +139,9 @@ public class EnemySpawn : MonoBehaviour
         spawnCloudPos = new Vector3(0, 0, playerTransform.position.z + longDistance + 4f);
         spawnBirdPos = new Vector3(0, 0, playerTransform.position.z + longDistance + 10f);
         spawnEndWallPos= new Vector3(0, 0, playerTransform.position.z + longDistance + 12f);
+        // Each wave of spikes or clouds is laid out from its spawn position.
+        newposspikeZ = 0;
+        newposCloudZ = 0;
 
       
 
@@ -409,9 +413,8 @@ public class EnemySpawn : MonoBehaviour
 
 
 
-            // These ranges overlap with the >= 10 block below, so from level 10 upward both blocks
-            // run every frame.
-            if (gmScript.dificultLevel >= 8)
+            // From level 10 the >= 10 block below takes over these waves.
+            if (gmScript.dificultLevel >= 8 && gmScript.dificultLevel <= 9)
             {
                 if (spawnTimer >= 2)
                 {
@@ -460,12 +463,11 @@ public class EnemySpawn : MonoBehaviour
             }
 
 
-            // This block runs alongside the >= 8 block, so the shared timers can trigger both
-            // spawn sets in the same frame before they are reset.
+            // The level 15-19 giants and the level 20-30 spikes come from their own blocks below.
             if (gmScript.dificultLevel >= 10)
             {       
 
-                if (spawnTimerSpike >= 7f)
+                if (spawnTimerSpike >= 7f && gmScript.dificultLevel < 20)
                 {
                     countSpike = UnityEngine.Random.Range(3, 8);
                     for (int i = 0; i < countSpike; i++)
@@ -500,7 +502,7 @@ public class EnemySpawn : MonoBehaviour
                     spawnTimer = 0;
                 }
 
-                if (spawnTimerGiant >= 4f)
+                if (spawnTimerGiant >= 4f && (gmScript.dificultLevel < 15 || gmScript.dificultLevel > 19))
                 {
                     giantEnemies = UnityEngine.Random.Range(2, 3);
 
@@ -573,9 +575,9 @@ public class EnemySpawn : MonoBehaviour
 
             if (gmScript.dificultLevel >= 15 && gmScript.dificultLevel <=19 )
             {
-                // The threshold is drawn again every frame, which makes the cloud interval vary
+                // The next wave's time is drawn at each wave, so the cloud interval varies
                 // between 7 and 19 seconds.
-                if (spawnTimerCloud >= UnityEngine.Random.Range(7, 20))
+                if (spawnTimerCloud >= spawnTimeCloud)
                 {
                     countCloud = UnityEngine.Random.Range(3, 6);
 
@@ -585,6 +587,7 @@ public class EnemySpawn : MonoBehaviour
                     }
 
                     spawnTimerCloud = 0;
+                    spawnTimeCloud = UnityEngine.Random.Range(7, 20);
                 }
 
                 if (spawnTimerGiant >= 6)
@@ -603,7 +606,7 @@ public class EnemySpawn : MonoBehaviour
 
             if (gmScript.dificultLevel >= 20  && gmScript.dificultLevel <= 30)
             {
-                if (spawnTimerCloud >= UnityEngine.Random.Range(7, 20))
+                if (spawnTimerCloud >= spawnTimeCloud)
                 {
                     countCloud = UnityEngine.Random.Range(5, 10);
 
@@ -613,6 +616,7 @@ public class EnemySpawn : MonoBehaviour
                     }
 
                     spawnTimerCloud = 0;
+                    spawnTimeCloud = UnityEngine.Random.Range(7, 20);
                 }
 
               
@@ -801,8 +805,7 @@ public class EnemySpawn : MonoBehaviour
         GameObject spike = Instantiate(spikeToSpawn, spawnSpikePos, Quaternion.identity);
         Vector3 newSpikePos = new Vector3(0, -1.6f, spawnSpikePos.z);
 
-        // The z offset accumulates across calls and is never reset, so each new spike lands
-        // further out than the one before. Over a run these offsets keep getting larger.
+        // The z offset grows with each spike of a wave and starts again at 0 in the next frame.
         spike.transform.position = (newSpikePos) + (Vector3.forward * newposspikeZ);
 
         newposspikeZ += UnityEngine.Random.Range(1f, 9f);

@@ -46,6 +46,7 @@
 			NameUser.text = PlayerPrefs.GetString("USERNAME");
 			inputWhereField = "username";
 			LeaderboardPanel.SetActive(false);
+			URLBaseUpdate = this.domain + "/update_leaderboard.php";
 			UpdateLeaderboard(NameUser.text, GetBestDistance, inputWhereField, inputWhereCondition);
 		}
         void Start()

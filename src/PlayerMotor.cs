@@ -205,9 +205,8 @@ public class PlayerMotor : MonoBehaviour {
 
         //jump
         max_jump = 2;
-        // This test is true for every level because it uses ||, so flight charges are always added
-        // to max_jump at start.
-        if (gmScript.dificultLevel >= 10 || gmScript.dificultLevel <= 19)
+        // Flight charges are added to max_jump only on levels 10 to 19.
+        if (gmScript.dificultLevel >= 10 && gmScript.dificultLevel <= 19)
         {
             countFly = canFly;
             max_jump += countFly;
@@ -287,6 +286,11 @@ public class PlayerMotor : MonoBehaviour {
         speedUp();
 
         //X - Forward Axis | Y - Upward Axis
+        // On the ground the fall speed starts again from verticalVelocity, so it does not build up.
+        if (controller.isGrounded && moveVector.y < 0)
+        {
+            moveVector.y = verticalVelocity;
+        }
         moveVector.y = moveVector.y + Physics.gravity.y * gravityScale * Time.deltaTime;
 		controller.Move (moveVector * Time.deltaTime);
 
@@ -310,7 +314,10 @@ public class PlayerMotor : MonoBehaviour {
             if (Input.GetKeyDown(KeyCode.Space))
             {
                 zeusUltimate();
-                timerUltimate = 0;
+                if (ultimate == false)
+                {
+                    timerUltimate = 0;
+                }
             }
 
             if (Input.GetKeyDown(KeyCode.W))
@@ -346,21 +353,19 @@ public class PlayerMotor : MonoBehaviour {
                 //FIND ENEMIES
                 GameObject enemy = GameObject.FindGameObjectWithTag("Enemy");
                 // Only one enemy is looked up per frame, so enemies are cleared one at a time
-                // across frames; each frame that finds one adds a coin, even before it is
-                // destroyed.
+                // across frames; each one destroyed adds a coin.
                 if (enemy != null)
                 {
                     int countPts = 1;
-                    gmScript.countCoin += countPts;
 
                     Vector3 pointPosition = new Vector3(enemy.transform.position.x, 14.0f, enemy.transform.position.z);
                     //thunder
                     GameObject burn = Instantiate(thunderEffect, pointPosition, Quaternion.identity) as GameObject;
 
-                    // The enemy is destroyed only after 0.1 s, so during the first frames the same
-                    // enemy can pay out a coin more than once.
+                    // Enemies are destroyed, and paid for, from 0.1 s on.
                     if (timerUltimate >= 0.1f)
                     {
+                        gmScript.countCoin += countPts;
                         Vector3 cloudPosUlti = new Vector3(2, 1, 0);
                         GameObject countPoitText = Instantiate(bublePoint, enemy.transform.position + cloudPosUlti, Quaternion.identity) as GameObject;
                         countPoitText.transform.GetChild(0).transform.GetChild(0).transform.gameObject.GetComponent<TextMeshPro>().text = "+" + countPts.ToString();
@@ -418,7 +423,10 @@ public class PlayerMotor : MonoBehaviour {
             if (Input.GetKeyDown(KeyCode.Space))
             {
                 fireBallUltimate();
-                timerUltimate = 0;
+                if (ultimate == false)
+                {
+                    timerUltimate = 0;
+                }
             }
 
             if (Input.GetKeyDown(KeyCode.W))
@@ -452,7 +460,6 @@ public class PlayerMotor : MonoBehaviour {
                 {
 
                     int countPts = 1;
-                    gmScript.countCoin += countPts;
 
                     // The fireball sound plays in three windows of the 1.5 s attack, with random
                     // pitch between 0.5 and 1.2.
@@ -467,6 +474,7 @@ public class PlayerMotor : MonoBehaviour {
                     // Zeus's 0.1 s.
                     if(timerUltimate >= 0.5f)
                     {
+                        gmScript.countCoin += countPts;
                         Vector3 cloudPosUlti = new Vector3(2, 1, 0);
                         GameObject countPoitText = Instantiate(bublePoint, enemy.transform.position + cloudPosUlti, Quaternion.identity) as GameObject;
                         countPoitText.transform.GetChild(0).transform.GetChild(0).transform.gameObject.GetComponent<TextMeshPro>().text = "+" + countPts.ToString();
@@ -492,9 +500,7 @@ public class PlayerMotor : MonoBehaviour {
                 Vector3 spawnPosition = new Vector3(base.transform.position.x + posX, base.transform.position.y + 15.0f, base.transform.position.z);
                 GameObject fireBall = Instantiate(fireball, spawnPosition, Quaternion.identity) as GameObject;
                 fireBall.transform.position = spawnPosition + (Vector3.forward * posZ);
-                // The forward push grows with the player's z, so fireballs thrown farther along
-                // the track are pushed harder.
-                fireBall.GetComponent<Rigidbody>().AddForce(0, -1300f, base.transform.position.z + 1000f);
+                fireBall.GetComponent<Rigidbody>().AddForce(0, -1300f, 1000f);
 
                 if (timerUltimate >= 0.1f && timerUltimate <= 0.3f)
                 {
@@ -827,9 +833,7 @@ public class PlayerMotor : MonoBehaviour {
                 }
 
 
-                // This test also uses || and is true for every level above 9; below 10 the outer
-                // branch never reaches it.
-                if (gmScript.dificultLevel >= 10 || gmScript.dificultLevel <= 19)
+                if (gmScript.dificultLevel >= 10 && gmScript.dificultLevel <= 19)
                 {
 
                     // When every allowed jump has been spent, the badge switches to its second

@@ -194,10 +194,10 @@ public class SavingData : MonoBehaviour
             if (PlayerPrefs.GetInt("LAST_LEVEL") >= 30)
             {
                 lastCheckPoint.text = "Last Game";
-                // Only the Button and the first Image are restored for this entry; child 1 and the
-                // text keep the colour the earlier blocks gave them.
                 buttonsLevel[5].transform.GetChild(0).gameObject.GetComponent<Button>().enabled = true;
                 buttonsLevel[5].transform.GetChild(0).gameObject.GetComponent<Image>().color = new Color(1f, 1f, 1f, 1f);
+                buttonsLevel[5].transform.GetChild(1).gameObject.GetComponent<Image>().color = new Color(1f, 1f, 1f, 1f);
+                buttonsLevel[5].transform.GetChild(2).gameObject.GetComponent<TextMeshProUGUI>().color = new Color(1f, 1f, 1f, 1f);
             }
         }
       

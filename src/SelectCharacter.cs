@@ -171,11 +171,15 @@ public class SelectCharacter : MonoBehaviour
     public void buyConfirmation()
     {
         uiConfirmation.SetActive(true);
+        // The lock notice may have hidden the second button.
+        uiConfirmation.transform.GetChild(0).transform.GetChild(3).transform.GetChild(1).gameObject.SetActive(true);
         getHelmet = PlayerPrefs.GetInt("COINS");
         // This check uses the same 30000 price as BuyIt; the two have to match.
         if (getHelmet >= 30000)
         {
             uiConfirmation.transform.GetChild(0).transform.GetChild(2).GetComponent<TextMeshProUGUI>().text = "Your helmet is " + getHelmet + ". Do you want continue with buying?";
+            uiConfirmation.transform.GetChild(0).transform.GetChild(3).transform.GetChild(0).transform.GetChild(1).GetComponent<TextMeshProUGUI>().text = "Back";
+            uiConfirmation.transform.GetChild(0).transform.GetChild(3).transform.GetChild(1).transform.GetChild(1).GetComponent<TextMeshProUGUI>().text = "Buy";
         }
         else
         {

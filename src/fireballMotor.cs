@@ -68,6 +68,7 @@ public class fireballMotor : MonoBehaviour
 
 
            GameObject ex = Instantiate(effectHit, other.transform.position, Quaternion.identity);
+           Destroy(ex, 3f);
             Destroy(other.gameObject);
 
 

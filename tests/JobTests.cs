@@ -109,6 +109,8 @@ public class JobTests
         Assert.Equal("RHINOFR GUARD", Play.Text("CharacterName"));
         Assert.NotNull(Play.Find("Slot1Selected"));
         Assert.Null(Play.Find("Slot0Selected"));
+        Play.Do("click PlayButton");
+        Play.Do("click CancelButton");
         Play.Do("click UnlockButton");
         Assert.Equal("Your helmet is 30500. Do you want continue with buying?", Play.Text("ConfirmationMessage"));
         Play.Do("click BuyButton");
@@ -190,6 +192,8 @@ public class JobTests
         Assert.True(player.position.y > 4f);
         Play.Frames(300);
         Assert.True(Engine.ActiveObjects.Count(o => o.tag == "Ground" && o.transform.position.z > player.position.z) >= 4);
+        // Running on the ground keeps no fall speed for the next drop.
+        Assert.InRange(Play.Player.moveVector.y, -1f, 0f);
         Play.NoExceptions();
     }
 
@@ -267,6 +271,16 @@ public class JobTests
         Assert.Equal(0, Play.Count("Enemy"));
         Assert.True(Play.Manager.countCoin > coins + 2);
         Assert.Null(Play.Find("UltimateReady"));
+        // Pressing the attack key again while the attack runs does not keep it going.
+        float slowest = 1f;
+        int frame = 0;
+        Play.Frames(150, () =>
+        {
+            if (frame++ % 12 == 0) Engine.PressKey(KeyCode.Space);
+            Play.Dodge();
+            if (frame > 90) slowest = System.Math.Min(slowest, Time.timeScale);
+        });
+        Assert.Equal(1f, slowest);
         Play.NoExceptions();
     }
 

@@ -77,9 +77,13 @@ static class Play
         bool Ahead(GameObject o, float from, float to) => o.transform.position.z - z > from && o.transform.position.z - z < to;
         var objects = Engine.ActiveObjects;
         bool grounded = motor.controller.isGrounded;
-        if (grounded && objects.Any(o => o.tag == "TRAP_CRYSTAL" && Ahead(o, 1.5f, 3.5f))) Engine.PressKey(KeyCode.W);
-        else if (!grounded && motor.moveVector.y < 0 && motor.currentJump < 2 && player.transform.position.y < 2.5f
-            && objects.Any(o => o.tag == "TRAP_CRYSTAL" && Ahead(o, -0.5f, 4f))) Engine.PressKey(KeyCode.W);
+        // How far ahead a fall at vertical speed vy comes down to spike height (y 1), and whether a spike is there.
+        float y = player.transform.position.y;
+        float Land(float vy) => motor.speed * (vy + (float)Math.Sqrt(vy * vy + 39.24f * Math.Max(y - 1f, 0f))) / 19.62f;
+        bool Spiked(float land) => objects.Any(o => o.tag == "TRAP_CRYSTAL" && Ahead(o, land - 1.2f, land + 3.5f));
+        if (grounded && motor.moveVector.y <= 0 && objects.Any(o => o.tag == "TRAP_CRYSTAL" && Ahead(o, 1.5f, 3.5f))) Engine.PressKey(KeyCode.W);
+        else if (!grounded && motor.moveVector.y < 0 && motor.currentJump < 2 && Spiked(Land(motor.moveVector.y))
+            && (!Spiked(Land(motor.jumpForce)) || y < 1.5f)) Engine.PressKey(KeyCode.W);
         var giant = objects.FirstOrDefault(o => o.GetComponent<EnemyGiant>() != null && Ahead(o, 0f, 10f));
         if (giant == null || !giants) return;
         if (grounded && Ahead(giant, 7f, 10f)) Engine.PressKey(KeyCode.W);

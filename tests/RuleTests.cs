@@ -104,6 +104,15 @@ public class RuleTests
         Play.Start("GamePlay", prefs: ("FIRST_LEVEL", 10));
         Play.Frames(245);
         Assert.True(Engine.ActiveObjects.Count(o => o.GetComponent<EnemyGiant>() != null) >= 2);
+        // Each level's own waves come in full: spikes at 10 and 20, giants at 15.
+        Play.Until(() => Play.Count("TRAP_CRYSTAL") > 0, 500, Play.Dodge);
+        Assert.InRange(Play.Count("TRAP_CRYSTAL"), 3, 7);
+        Play.Start("GamePlay", prefs: ("FIRST_LEVEL", 20));
+        Play.Until(() => Play.Count("TRAP_CRYSTAL") > 0, 500, Play.Dodge);
+        Assert.InRange(Play.Count("TRAP_CRYSTAL"), 10, 14);
+        Play.Start("GamePlay", prefs: ("FIRST_LEVEL", 15));
+        Play.Until(() => Engine.ActiveObjects.Any(o => o.GetComponent<EnemyGiant>() != null), 500, Play.Dodge);
+        Assert.InRange(Engine.ActiveObjects.Count(o => o.GetComponent<EnemyGiant>() != null), 3, 4);
 
         Play.Start("GamePlay", prefs: ("FIRST_LEVEL", 31));
         Play.Frames(500);
@@ -175,11 +184,18 @@ public class RuleTests
         Play.Until(() => Play.Player.coolDownUltimate >= 1f, 1500, Play.Dodge);
         Play.Until(() => Play.Count("Enemy") >= 3, 300, Play.Dodge);
         int coins = Play.Manager.countCoin;
+        // Every coin comes with its "+N" bubble: one coin for each enemy removed.
+        var bubbles = new System.Collections.Generic.HashSet<GameObject>();
+        var earlier = Engine.ActiveObjects.Where(o => o.name == "BubbleText").ToList();
+        void Track() => bubbles.UnionWith(Engine.ActiveObjects.Where(o => o.name == "BubbleText"));
         Play.Do("key Space");
-        Play.Frames(20);
+        Play.Frames(20, Track);
         Assert.Contains(Engine.ActiveObjects, o => o.name == "Fireball(Clone)");
-        Play.Frames(60);
+        Play.Frames(60, Track);
+        Track();
         Assert.Equal(0, Play.Count("Enemy"));
         Assert.True(Play.Manager.countCoin > coins + 2);
+        bubbles.ExceptWith(earlier);
+        Assert.Equal(Play.Manager.countCoin - coins, bubbles.Sum(b => int.Parse(b.GetComponent<TMPro.TMP_Text>().text)));
     }
 }
