@@ -80,8 +80,9 @@ static class Play
         // How far ahead a fall at vertical speed vy comes down to spike height (y 1), and whether a spike is there.
         float y = player.transform.position.y;
         float Land(float vy) => motor.speed * (vy + (float)Math.Sqrt(vy * vy + 39.24f * Math.Max(y - 1f, 0f))) / 19.62f;
-        bool Spiked(float land) => objects.Any(o => o.tag == "TRAP_CRYSTAL" && Ahead(o, land - 1.2f, land + 3.5f));
-        if (grounded && motor.moveVector.y <= 0 && objects.Any(o => o.tag == "TRAP_CRYSTAL" && Ahead(o, 1.5f, 3.5f))) Engine.PressKey(KeyCode.W);
+        bool SpikeAhead(float from, float to) => objects.Any(o => o.tag == "TRAP_CRYSTAL" && Ahead(o, from, to));
+        bool Spiked(float land) => SpikeAhead(land - 1.2f, land + 3.5f);
+        if (grounded && motor.moveVector.y <= 0 && SpikeAhead(1.5f, 3.5f)) Engine.PressKey(KeyCode.W);
         else if (!grounded && motor.moveVector.y < 0 && motor.currentJump < 2 && Spiked(Land(motor.moveVector.y))
             && (!Spiked(Land(motor.jumpForce)) || y < 1.5f)) Engine.PressKey(KeyCode.W);
         var giant = objects.FirstOrDefault(o => o.GetComponent<EnemyGiant>() != null && Ahead(o, 0f, 10f));
