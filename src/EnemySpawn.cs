@@ -666,7 +666,7 @@ public class EnemySpawn : MonoBehaviour
         parentNotifEnemyDesc.transform.SetSiblingIndex(8);
         for (int i = 0; i < 1; i++)
         {
-            newNotif = Instantiate(notifEnemyDesc, notifEnemyDesc.transform.position, Quaternion.identity) as GameObject;
+            newNotif = Instantiate(notifEnemyDesc, notifEnemyDesc.transform.position, Quaternion.identity);
             newNotif.transform.SetParent(parentNotifEnemyDesc.transform, false);
 
             newNotif.GetComponent<Animator>().SetBool("Play", true);

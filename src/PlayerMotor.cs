@@ -248,7 +248,7 @@ public class PlayerMotor : MonoBehaviour {
 
             if (transform.position.y <= -0.6f)
             {
-                GameObject jumpDust = Instantiate(jumpEffect, transform.position, Quaternion.identity) as GameObject;
+                GameObject jumpDust = Instantiate(jumpEffect, transform.position, Quaternion.identity);
                 speed = 0.0f;
                 Time.timeScale = 1f;
             }
@@ -360,18 +360,18 @@ public class PlayerMotor : MonoBehaviour {
 
                     Vector3 pointPosition = new Vector3(enemy.transform.position.x, 14.0f, enemy.transform.position.z);
                     //thunder
-                    GameObject burn = Instantiate(thunderEffect, pointPosition, Quaternion.identity) as GameObject;
+                    GameObject burn = Instantiate(thunderEffect, pointPosition, Quaternion.identity);
 
                     // Enemies are destroyed, and paid for, from 0.1 s on.
                     if (timerUltimate >= 0.1f)
                     {
                         gmScript.countCoin += countPts;
                         Vector3 cloudPosUlti = new Vector3(2, 1, 0);
-                        GameObject countPoitText = Instantiate(bublePoint, enemy.transform.position + cloudPosUlti, Quaternion.identity) as GameObject;
+                        GameObject countPoitText = Instantiate(bublePoint, enemy.transform.position + cloudPosUlti, Quaternion.identity);
                         countPoitText.transform.GetChild(0).transform.GetChild(0).transform.gameObject.GetComponent<TextMeshPro>().text = "+" + countPts.ToString();
                         Destroy(countPoitText, 2);
 
-                        GameObject jumpdust = Instantiate(jumpEffect, enemy.transform.position, Quaternion.identity) as GameObject;
+                        GameObject jumpdust = Instantiate(jumpEffect, enemy.transform.position, Quaternion.identity);
 
                         Destroy(enemy);
                     }
@@ -380,7 +380,7 @@ public class PlayerMotor : MonoBehaviour {
                     if (timerUltimate >= 0.2f && timerUltimate <= 0.4f)
                     {
                         Vector3 lightPos = new Vector3(0, 17, 0);
-                        GameObject countPoitText = Instantiate(lightUltimate, base.transform.position + lightPos, Quaternion.identity) as GameObject;
+                        GameObject countPoitText = Instantiate(lightUltimate, base.transform.position + lightPos, Quaternion.identity);
                         Destroy(countPoitText, 0.1f);
                     }
                 }
@@ -466,7 +466,7 @@ public class PlayerMotor : MonoBehaviour {
                     if ((timerUltimate >= 0.1f && timerUltimate <= 0.3f) || (timerUltimate >= 0.7f && timerUltimate <= 0.8f) || (timerUltimate >= 1.1f && timerUltimate <= 1.3f))
                     {
 
-                        GameObject burn = Instantiate(soundFireball, base.transform.position, Quaternion.identity) as GameObject;
+                        GameObject burn = Instantiate(soundFireball, base.transform.position, Quaternion.identity);
                         burn.GetComponent<AudioSource>().pitch = UnityEngine.Random.Range(0.5f, 1.2f);
                     }
 
@@ -476,11 +476,11 @@ public class PlayerMotor : MonoBehaviour {
                     {
                         gmScript.countCoin += countPts;
                         Vector3 cloudPosUlti = new Vector3(2, 1, 0);
-                        GameObject countPoitText = Instantiate(bublePoint, enemy.transform.position + cloudPosUlti, Quaternion.identity) as GameObject;
+                        GameObject countPoitText = Instantiate(bublePoint, enemy.transform.position + cloudPosUlti, Quaternion.identity);
                         countPoitText.transform.GetChild(0).transform.GetChild(0).transform.gameObject.GetComponent<TextMeshPro>().text = "+" + countPts.ToString();
                         Destroy(countPoitText, 2);
 
-                        GameObject jumpdust = Instantiate(jumpEffect, enemy.transform.position, Quaternion.identity) as GameObject;
+                        GameObject jumpdust = Instantiate(jumpEffect, enemy.transform.position, Quaternion.identity);
 
                         Destroy(enemy);
 
@@ -498,7 +498,7 @@ public class PlayerMotor : MonoBehaviour {
                 int posZ = UnityEngine.Random.Range(-15, 15); //randomize position z
 
                 Vector3 spawnPosition = new Vector3(base.transform.position.x + posX, base.transform.position.y + 15.0f, base.transform.position.z);
-                GameObject fireBall = Instantiate(fireball, spawnPosition, Quaternion.identity) as GameObject;
+                GameObject fireBall = Instantiate(fireball, spawnPosition, Quaternion.identity);
                 fireBall.transform.position = spawnPosition + (Vector3.forward * posZ);
                 fireBall.GetComponent<Rigidbody>().AddForce(0, -1300f, 1000f);
 
@@ -766,7 +766,7 @@ public class PlayerMotor : MonoBehaviour {
 
             if (enemy != null)
             {
-                GameObject jumpdust = Instantiate(jumpEffect, enemy.transform.position, Quaternion.identity) as GameObject;
+                GameObject jumpdust = Instantiate(jumpEffect, enemy.transform.position, Quaternion.identity);
 
                 Destroy(enemy);
             }
@@ -963,7 +963,7 @@ public class PlayerMotor : MonoBehaviour {
         {
             if(runEffTime > 0.1f)
             {
-                GameObject runDust = Instantiate(runEffect, base.transform.position + runEffPos, Quaternion.identity) as GameObject;
+                GameObject runDust = Instantiate(runEffect, base.transform.position + runEffPos, Quaternion.identity);
                 runDust.transform.position = new Vector3(base.transform.position.x, base.transform.position.y - 0.4f, base.transform.position.z);
                 runEffTime = 0.0f;
             }
@@ -972,7 +972,7 @@ public class PlayerMotor : MonoBehaviour {
         {
             if(runEffTime > 0.1f)
             {
-                GameObject runDust = Instantiate(superRunEffect, base.transform.position + runEffPos, Quaternion.identity) as GameObject;
+                GameObject runDust = Instantiate(superRunEffect, base.transform.position + runEffPos, Quaternion.identity);
                 runDust.transform.position = new Vector3(base.transform.position.x, base.transform.position.y - 0.4f, base.transform.position.z + 0.5f);
                 runEffTime = 0.0f;
             }
@@ -1092,7 +1092,7 @@ public class PlayerMotor : MonoBehaviour {
     /// </summary>
     public void litleJumpDust()
     {
-        GameObject newJump = Instantiate(litleJumpEffect, base.transform.position, Quaternion.identity) as GameObject;
+        GameObject newJump = Instantiate(litleJumpEffect, base.transform.position, Quaternion.identity);
         newJump.transform.parent = this.transform;
         newJump.transform.position = new Vector3(base.transform.position.x, -1.8f, base.transform.position.z + 1.0f);
     }
@@ -1101,7 +1101,7 @@ public class PlayerMotor : MonoBehaviour {
     public void jumpDust()
 	{
         GameObject newJump = Instantiate(jumpEffect, base.transform.position
-            , Quaternion.identity) as GameObject;
+            , Quaternion.identity);
         newJump.transform.parent = this.transform;
         newJump.transform.position = new Vector3(base.transform.position.x, -1.8f, base.transform.position.z + 1.0f);
     }
@@ -1110,10 +1110,10 @@ public class PlayerMotor : MonoBehaviour {
     public void zeusUltimateEffect()
     {
 
-        GameObject burn = Instantiate(soundThunder, base.transform.position, Quaternion.identity) as GameObject;
+        GameObject burn = Instantiate(soundThunder, base.transform.position, Quaternion.identity);
 
         Vector3 lightPos = new Vector3(0, 14, 0);
-        GameObject countPoitText = Instantiate(lightUltimate, base.transform.position + lightPos, Quaternion.identity) as GameObject;
+        GameObject countPoitText = Instantiate(lightUltimate, base.transform.position + lightPos, Quaternion.identity);
         Destroy(countPoitText, 0.1f);
 
 
