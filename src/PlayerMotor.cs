@@ -380,7 +380,7 @@ public class PlayerMotor : MonoBehaviour {
                     if (timerUltimate >= 0.2f && timerUltimate <= 0.4f)
                     {
                         Vector3 lightPos = new Vector3(0, 17, 0);
-                        GameObject countPoitText = Instantiate(lightUltimate, base.transform.position + lightPos, Quaternion.identity);
+                        GameObject countPoitText = Instantiate(lightUltimate, transform.position + lightPos, Quaternion.identity);
                         Destroy(countPoitText, 0.1f);
                     }
                 }
@@ -466,7 +466,7 @@ public class PlayerMotor : MonoBehaviour {
                     if ((timerUltimate >= 0.1f && timerUltimate <= 0.3f) || (timerUltimate >= 0.7f && timerUltimate <= 0.8f) || (timerUltimate >= 1.1f && timerUltimate <= 1.3f))
                     {
 
-                        GameObject burn = Instantiate(soundFireball, base.transform.position, Quaternion.identity);
+                        GameObject burn = Instantiate(soundFireball, transform.position, Quaternion.identity);
                         burn.GetComponent<AudioSource>().pitch = UnityEngine.Random.Range(0.5f, 1.2f);
                     }
 
@@ -497,7 +497,7 @@ public class PlayerMotor : MonoBehaviour {
                 int posX = UnityEngine.Random.Range(-4, 4); //randomize position x
                 int posZ = UnityEngine.Random.Range(-15, 15); //randomize position z
 
-                Vector3 spawnPosition = new Vector3(base.transform.position.x + posX, base.transform.position.y + 15.0f, base.transform.position.z);
+                Vector3 spawnPosition = new Vector3(transform.position.x + posX, transform.position.y + 15.0f, transform.position.z);
                 GameObject fireBall = Instantiate(fireball, spawnPosition, Quaternion.identity);
                 fireBall.transform.position = spawnPosition + (Vector3.forward * posZ);
                 fireBall.GetComponent<Rigidbody>().AddForce(0, -1300f, 1000f);
@@ -963,8 +963,8 @@ public class PlayerMotor : MonoBehaviour {
         {
             if(runEffTime > 0.1f)
             {
-                GameObject runDust = Instantiate(runEffect, base.transform.position + runEffPos, Quaternion.identity);
-                runDust.transform.position = new Vector3(base.transform.position.x, base.transform.position.y - 0.4f, base.transform.position.z);
+                GameObject runDust = Instantiate(runEffect, transform.position + runEffPos, Quaternion.identity);
+                runDust.transform.position = new Vector3(transform.position.x, transform.position.y - 0.4f, transform.position.z);
                 runEffTime = 0.0f;
             }
         }
@@ -972,8 +972,8 @@ public class PlayerMotor : MonoBehaviour {
         {
             if(runEffTime > 0.1f)
             {
-                GameObject runDust = Instantiate(superRunEffect, base.transform.position + runEffPos, Quaternion.identity);
-                runDust.transform.position = new Vector3(base.transform.position.x, base.transform.position.y - 0.4f, base.transform.position.z + 0.5f);
+                GameObject runDust = Instantiate(superRunEffect, transform.position + runEffPos, Quaternion.identity);
+                runDust.transform.position = new Vector3(transform.position.x, transform.position.y - 0.4f, transform.position.z + 0.5f);
                 runEffTime = 0.0f;
             }
         }
@@ -1092,28 +1092,28 @@ public class PlayerMotor : MonoBehaviour {
     /// </summary>
     public void litleJumpDust()
     {
-        GameObject newJump = Instantiate(litleJumpEffect, base.transform.position, Quaternion.identity);
+        GameObject newJump = Instantiate(litleJumpEffect, transform.position, Quaternion.identity);
         newJump.transform.parent = this.transform;
-        newJump.transform.position = new Vector3(base.transform.position.x, -1.8f, base.transform.position.z + 1.0f);
+        newJump.transform.position = new Vector3(transform.position.x, -1.8f, transform.position.z + 1.0f);
     }
 
 
     public void jumpDust()
 	{
-        GameObject newJump = Instantiate(jumpEffect, base.transform.position
+        GameObject newJump = Instantiate(jumpEffect, transform.position
             , Quaternion.identity);
         newJump.transform.parent = this.transform;
-        newJump.transform.position = new Vector3(base.transform.position.x, -1.8f, base.transform.position.z + 1.0f);
+        newJump.transform.position = new Vector3(transform.position.x, -1.8f, transform.position.z + 1.0f);
     }
 
 
     public void zeusUltimateEffect()
     {
 
-        GameObject burn = Instantiate(soundThunder, base.transform.position, Quaternion.identity);
+        GameObject burn = Instantiate(soundThunder, transform.position, Quaternion.identity);
 
         Vector3 lightPos = new Vector3(0, 14, 0);
-        GameObject countPoitText = Instantiate(lightUltimate, base.transform.position + lightPos, Quaternion.identity);
+        GameObject countPoitText = Instantiate(lightUltimate, transform.position + lightPos, Quaternion.identity);
         Destroy(countPoitText, 0.1f);
 
 
