@@ -71,7 +71,7 @@
             listUser.RemoveAll(list_item => list_item == null);
 
             if(refreshList){
-				loadingImage.transform.GetChild(0).Rotate(Vector3.back * Mathf.Abs(3));
+				loadingImage.transform.GetChild(0).Rotate(Vector3.back * 3);
             }
         }
 

@@ -298,7 +298,7 @@ public class PlayerMotor : MonoBehaviour {
         {
             // The meter grows by 0.001 each frame, so how long it takes to fill depends on the
             // frame rate: 1000 frames, about 17 s at 60 fps.
-            coolDownUltimate += Mathf.Abs(0.001f);
+            coolDownUltimate += 0.001f;
         }
 
 
@@ -343,7 +343,7 @@ public class PlayerMotor : MonoBehaviour {
             //Play Ultimate (Fire Attack - Fire Ball Attac - One Hit Attack - Call Zeus)
             if (ultimate)
             {
-                timerUltimate += Mathf.Abs(Time.deltaTime);
+                timerUltimate += Time.deltaTime;
                 
 
                 // While the attack runs the meter stays at zero, so it must refill from scratch
@@ -450,7 +450,7 @@ public class PlayerMotor : MonoBehaviour {
             //Play Ultimate (Fire Attack - Fire Ball Attac - One Hit Attack - Call Zeus)
             if (ultimate)
             {
-                timerUltimate += Mathf.Abs(Time.deltaTime);
+                timerUltimate += Time.deltaTime;
 
                 coolDownUltimate = 0.0f;
 
