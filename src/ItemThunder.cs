@@ -33,7 +33,7 @@ public class ItemThunder : MonoBehaviour
             // Random pitch between 0.8 and 1.5 keeps repeated pickups from sounding the same.
             clonedOverTimeEffect.gameObject.GetComponent<AudioSource>().pitch = Random.Range(0.8f,1.5f);
                     // This second effect is never destroyed here.
-                    GameObject thunderEffect2Clone = Instantiate(thunderEffect2, transform.position, transform.rotation);
+                    Instantiate(thunderEffect2, transform.position, transform.rotation);
 
 
             Destroy(clonedOverTimeEffect, 1.0f);

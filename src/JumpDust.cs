@@ -28,7 +28,7 @@ public class jumpDust : MonoBehaviour
 
             Debug.Log("jumpeffect");
             // The clone is never destroyed here.
-            GameObject clonedOverTimeEffect = Instantiate(jumpEffect, transform.position, Quaternion.identity);
+            Instantiate(jumpEffect, transform.position, Quaternion.identity);
 
 
         }

@@ -248,7 +248,7 @@ public class PlayerMotor : MonoBehaviour {
 
             if (transform.position.y <= -0.6f)
             {
-                GameObject jumpDust = Instantiate(jumpEffect, transform.position, Quaternion.identity);
+                Instantiate(jumpEffect, transform.position, Quaternion.identity);
                 speed = 0.0f;
                 Time.timeScale = 1f;
             }
@@ -360,7 +360,7 @@ public class PlayerMotor : MonoBehaviour {
 
                     Vector3 pointPosition = new Vector3(enemy.transform.position.x, 14.0f, enemy.transform.position.z);
                     //thunder
-                    GameObject burn = Instantiate(thunderEffect, pointPosition, Quaternion.identity);
+                    Instantiate(thunderEffect, pointPosition, Quaternion.identity);
 
                     // Enemies are destroyed, and paid for, from 0.1 s on.
                     if (timerUltimate >= 0.1f)
@@ -371,7 +371,7 @@ public class PlayerMotor : MonoBehaviour {
                         countPoitText.transform.GetChild(0).transform.GetChild(0).transform.gameObject.GetComponent<TextMeshPro>().text = "+" + countPts.ToString();
                         Destroy(countPoitText, 2);
 
-                        GameObject jumpdust = Instantiate(jumpEffect, enemy.transform.position, Quaternion.identity);
+                        Instantiate(jumpEffect, enemy.transform.position, Quaternion.identity);
 
                         Destroy(enemy);
                     }
@@ -480,7 +480,7 @@ public class PlayerMotor : MonoBehaviour {
                         countPoitText.transform.GetChild(0).transform.GetChild(0).transform.gameObject.GetComponent<TextMeshPro>().text = "+" + countPts.ToString();
                         Destroy(countPoitText, 2);
 
-                        GameObject jumpdust = Instantiate(jumpEffect, enemy.transform.position, Quaternion.identity);
+                        Instantiate(jumpEffect, enemy.transform.position, Quaternion.identity);
 
                         Destroy(enemy);
 
@@ -766,7 +766,7 @@ public class PlayerMotor : MonoBehaviour {
 
             if (enemy != null)
             {
-                GameObject jumpdust = Instantiate(jumpEffect, enemy.transform.position, Quaternion.identity);
+                Instantiate(jumpEffect, enemy.transform.position, Quaternion.identity);
 
                 Destroy(enemy);
             }

@@ -24,8 +24,7 @@ public class fireballTty : MonoBehaviour
 
         if (ultimate== true)
         {
-            GameObject target = null;
-            target = GameObject.FindGameObjectWithTag("Enemy");
+            GameObject target = GameObject.FindGameObjectWithTag("Enemy");
             Vector3 offsetDelta = new Vector3(transform.position.x, transform.position.y + 10f, transform.position.z+5);
             if (target != null)
             {
