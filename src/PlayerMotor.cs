@@ -1023,11 +1023,11 @@ public class PlayerMotor : MonoBehaviour {
                         onGround = false;
                     }
 
-                    // Air jumps after the first are weaker, 5 instead of the full force; the
+                    // Air jumps after the first are weaker, minJumpForce instead of the full force; the
                     // grounded branch of Update restores jumpForce from currentJumpforce.
                     if (currentJump >= 2)
                     {
-                        jumpForce = 5.0f;
+                        jumpForce = minJumpForce;
                     }
 
                     if (currentJump >= 3 && FlySkillItem == false)
@@ -1058,7 +1058,7 @@ public class PlayerMotor : MonoBehaviour {
 
                     if (currentJump >= 2)
                     {
-                        jumpForce = 5.0f;
+                        jumpForce = minJumpForce;
                         currentJump = 2;
                         jumpEffectTime = 2;
                     }
