@@ -366,10 +366,10 @@ public class PlayerMotor : MonoBehaviour {
                     if (timerUltimate >= 0.1f)
                     {
                         gmScript.countCoin += countPts;
-                        Vector3 cloudPosUlti = new Vector3(2, 1, 0);
-                        GameObject countPoitText = Instantiate(bublePoint, enemy.transform.position + cloudPosUlti, Quaternion.identity);
-                        countPoitText.transform.GetChild(0).transform.GetChild(0).transform.gameObject.GetComponent<TextMeshPro>().text = "+" + countPts.ToString();
-                        Destroy(countPoitText, 2);
+                        Vector3 bublePointOffsetPos = new Vector3(2, 1, 0);
+                        GameObject newBubble = Instantiate(bublePoint, enemy.transform.position + bublePointOffsetPos, Quaternion.identity);
+                        newBubble.transform.GetChild(0).transform.GetChild(0).transform.gameObject.GetComponent<TextMeshPro>().text = "+" + countPts.ToString();
+                        Destroy(newBubble, 2);
 
                         Instantiate(jumpEffect, enemy.transform.position, Quaternion.identity);
 
@@ -380,8 +380,8 @@ public class PlayerMotor : MonoBehaviour {
                     if (timerUltimate >= 0.2f && timerUltimate <= 0.4f)
                     {
                         Vector3 lightPos = new Vector3(0, 17, 0);
-                        GameObject countPoitText = Instantiate(lightUltimate, transform.position + lightPos, Quaternion.identity);
-                        Destroy(countPoitText, 0.1f);
+                        GameObject lightEffect = Instantiate(lightUltimate, transform.position + lightPos, Quaternion.identity);
+                        Destroy(lightEffect, 0.1f);
                     }
                 }
 
@@ -466,8 +466,8 @@ public class PlayerMotor : MonoBehaviour {
                     if ((timerUltimate >= 0.1f && timerUltimate <= 0.3f) || (timerUltimate >= 0.7f && timerUltimate <= 0.8f) || (timerUltimate >= 1.1f && timerUltimate <= 1.3f))
                     {
 
-                        GameObject burn = Instantiate(soundFireball, transform.position, Quaternion.identity);
-                        burn.GetComponent<AudioSource>().pitch = UnityEngine.Random.Range(0.5f, 1.2f);
+                        GameObject fireballSound = Instantiate(soundFireball, transform.position, Quaternion.identity);
+                        fireballSound.GetComponent<AudioSource>().pitch = UnityEngine.Random.Range(0.5f, 1.2f);
                     }
 
                     // Poseidon's attack starts removing enemies only after 0.5 s, later than
@@ -475,10 +475,10 @@ public class PlayerMotor : MonoBehaviour {
                     if(timerUltimate >= 0.5f)
                     {
                         gmScript.countCoin += countPts;
-                        Vector3 cloudPosUlti = new Vector3(2, 1, 0);
-                        GameObject countPoitText = Instantiate(bublePoint, enemy.transform.position + cloudPosUlti, Quaternion.identity);
-                        countPoitText.transform.GetChild(0).transform.GetChild(0).transform.gameObject.GetComponent<TextMeshPro>().text = "+" + countPts.ToString();
-                        Destroy(countPoitText, 2);
+                        Vector3 bublePointOffsetPos = new Vector3(2, 1, 0);
+                        GameObject newBubble = Instantiate(bublePoint, enemy.transform.position + bublePointOffsetPos, Quaternion.identity);
+                        newBubble.transform.GetChild(0).transform.GetChild(0).transform.gameObject.GetComponent<TextMeshPro>().text = "+" + countPts.ToString();
+                        Destroy(newBubble, 2);
 
                         Instantiate(jumpEffect, enemy.transform.position, Quaternion.identity);
 
@@ -1110,14 +1110,14 @@ public class PlayerMotor : MonoBehaviour {
     public void zeusUltimateEffect()
     {
 
-        GameObject burn = Instantiate(soundThunder, transform.position, Quaternion.identity);
+        GameObject thunderSound = Instantiate(soundThunder, transform.position, Quaternion.identity);
 
         Vector3 lightPos = new Vector3(0, 14, 0);
-        GameObject countPoitText = Instantiate(lightUltimate, transform.position + lightPos, Quaternion.identity);
-        Destroy(countPoitText, 0.1f);
+        GameObject lightEffect = Instantiate(lightUltimate, transform.position + lightPos, Quaternion.identity);
+        Destroy(lightEffect, 0.1f);
 
 
-        Destroy(burn, 2.8f);
+        Destroy(thunderSound, 2.8f);
         
 
     }

@@ -35,15 +35,15 @@ public class fireballMotor : MonoBehaviour
             {
                 GameObject exp = Instantiate(effectDestroy, transform.position, Quaternion.identity);
 
-                GameObject sode = Instantiate(soundExplode, transform.position, Quaternion.identity);
-                if (!sode.GetComponent<AudioSource>().isPlaying)
+                GameObject explodeSound = Instantiate(soundExplode, transform.position, Quaternion.identity);
+                if (!explodeSound.GetComponent<AudioSource>().isPlaying)
                 {
-                    sode.GetComponent<AudioSource>().Play();
+                    explodeSound.GetComponent<AudioSource>().Play();
                 }
                 // The pitch is changed after Play starts, so the change takes effect while the
                 // sound is already playing.
-                sode.GetComponent<AudioSource>().pitch = Random.Range(0.1f, 0.5f);
-                Destroy(sode, 2f);
+                explodeSound.GetComponent<AudioSource>().pitch = Random.Range(0.1f, 0.5f);
+                Destroy(explodeSound, 2f);
                 Destroy(exp, 3f);
                 Destroy(gameObject, 0.5f);
             }    
@@ -53,14 +53,14 @@ public class fireballMotor : MonoBehaviour
         // itself is not destroyed here.
         if (other.gameObject.tag == "Enemy")
         {
-            int t1 = 1;
-            gmScript.countCoin += t1;
+            int countPts = 1;
+            gmScript.countCoin += countPts;
             Vector3 offset = new Vector3(2f, 1f, 0);
-            GameObject bubler = Instantiate(bublePoint, transform.position + offset, Quaternion.identity);
+            GameObject newBubble = Instantiate(bublePoint, transform.position + offset, Quaternion.identity);
 
-            bubler.transform.GetChild(0).transform.GetChild(0).transform.gameObject.GetComponent<TextMeshPro>().text = "+" + t1.ToString();
+            newBubble.transform.GetChild(0).transform.GetChild(0).transform.gameObject.GetComponent<TextMeshPro>().text = "+" + countPts.ToString();
 
-            Destroy(bubler, 2f);
+            Destroy(newBubble, 2f);
 
 
 

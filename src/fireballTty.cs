@@ -25,13 +25,13 @@ public class fireballTty : MonoBehaviour
         if (ultimate== true)
         {
             GameObject target = GameObject.FindGameObjectWithTag("Enemy");
-            Vector3 offsetDelta = new Vector3(transform.position.x, transform.position.y + 10f, transform.position.z+5);
+            Vector3 spawnPosition = new Vector3(transform.position.x, transform.position.y + 10f, transform.position.z+5);
             if (target != null)
             {
-                GameObject ballBloon = Instantiate(fireball, offsetDelta, Quaternion.identity);
+                GameObject newFireball = Instantiate(fireball, spawnPosition, Quaternion.identity);
                 // The force is mostly forward along z (300), with a small random upward component
                 // from 0 to 4.
-                ballBloon.GetComponent<Rigidbody>().AddForce(0, Random.Range(0, 5), 300);
+                newFireball.GetComponent<Rigidbody>().AddForce(0, Random.Range(0, 5), 300);
             }
         }
         
