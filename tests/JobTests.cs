@@ -5,7 +5,7 @@ using UnityEngine;
 using UnityEngine.UI;
 using Xunit;
 
-/// <summary>One test a job of JOBS.md, each started the way a player starts it.</summary>
+/// <summary>One test for each thing a player does, each started the way a player starts it.</summary>
 public class JobTests
 {
     static void Post(string domain, string user, int distance)
